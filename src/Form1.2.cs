@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using Noesis.Javascript;
 using System.Web;
 using System.Threading;
 using System.Security.Cryptography;
