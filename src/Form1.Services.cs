@@ -14,19 +14,18 @@ namespace pdf
 {
     public partial class Form1
     {
+        // The settings, read once before any request: under Mono, HttpUtility's first call swaps in
+        // the web configuration, whose appSettings are empty.
+        private static readonly NameValueCollection 设置 = new NameValueCollection(ConfigurationManager.AppSettings);
+
         // Tiers 3 and 6 use Tencent's engine instead of the biomedical one when this is set.
-        private bool 是否使用腾讯翻译 = bool.Parse(ConfigurationManager.AppSettings["是否使用腾讯翻译"]);
+        private bool 是否使用腾讯翻译 = bool.Parse(设置["是否使用腾讯翻译"]);
 
         [DllImport("kernel32.dll")]
         private static extern IntPtr GetCurrentProcess();
 
         [DllImport("kernel32.dll")]
         private static extern bool SetProcessWorkingSetSize(IntPtr process, int minimumSize, int maximumSize);
-
-        private static string 设置(string name)
-        {
-            return ConfigurationManager.AppSettings[name];
-        }
 
         // GET when data is null, else POST data as a form. The answer is read as UTF-8.
         private static string 请求(string url, NameValueCollection data)
@@ -43,7 +42,7 @@ namespace pdf
         {
             try
             {
-                ClassMain.isLogin = (bool)JObject.Parse(请求(设置("LoginUrl"), null))["login"];
+                ClassMain.isLogin = (bool)JObject.Parse(请求(设置["LoginUrl"], null))["login"];
             }
             catch (Exception ex)
             {
@@ -54,18 +53,18 @@ namespace pdf
 
         private string getBaiDu(string text)
         {
-            return baiDu(设置("BaiDuUrl"), text, "");
+            return baiDu(设置["BaiDuUrl"], text, "");
         }
 
         // The biomedical engine: Baidu's domain translation for medicine.
         private string getShengWu(string text)
         {
-            return baiDu(设置("BaiDuFieldUrl"), text, "medicine");
+            return baiDu(设置["BaiDuFieldUrl"], text, "medicine");
         }
 
         private static string baiDu(string url, string text, string domain)
         {
-            string appid = 设置("BaiDuAppId");
+            string appid = 设置["BaiDuAppId"];
             string salt = new Random().Next(10000, 100000).ToString();
             NameValueCollection data = new NameValueCollection { { "q", text }, { "from", "auto" }, { "to", "zh" }, { "appid", appid }, { "salt", salt } };
             if (domain != "")
@@ -74,7 +73,7 @@ namespace pdf
             }
             using (MD5 md5 = MD5.Create())
             {
-                byte[] hash = md5.ComputeHash(Encoding.UTF8.GetBytes(appid + text + salt + domain + 设置("BaiDuKey")));
+                byte[] hash = md5.ComputeHash(Encoding.UTF8.GetBytes(appid + text + salt + domain + 设置["BaiDuKey"]));
                 data.Add("sign", string.Concat(hash.Select(b => b.ToString("x2"))));
             }
             JObject jo = JObject.Parse(请求(url, data));
@@ -87,22 +86,22 @@ namespace pdf
 
         private string getGoogle(string text)
         {
-            JArray ja = JArray.Parse(请求(设置("GoogleUrl") + "?client=gtx&sl=auto&tl=zh-CN&dt=t&q=" + HttpUtility.UrlEncode(text), null));
+            JArray ja = JArray.Parse(请求(设置["GoogleUrl"] + "?client=gtx&sl=auto&tl=zh-CN&dt=t&q=" + HttpUtility.UrlEncode(text), null));
             return string.Concat(ja[0].Select(t => (string)t[0]));
         }
 
         // Tencent's TextTranslate, signed with HmacSHA1 over the sorted parameters.
         private string gettengxun(string text)
         {
-            Uri uri = new Uri(设置("TengXunUrl"));
+            Uri uri = new Uri(设置["TengXunUrl"]);
             SortedDictionary<string, string> parameters = new SortedDictionary<string, string>(StringComparer.Ordinal)
             {
                 { "Action", "TextTranslate" }, { "Nonce", new Random().Next(1, 100000).ToString() }, { "ProjectId", "0" },
-                { "Region", "ap-guangzhou" }, { "SecretId", 设置("TengXunSecretId") }, { "Source", "auto" }, { "SourceText", text },
+                { "Region", "ap-guangzhou" }, { "SecretId", 设置["TengXunSecretId"] }, { "Source", "auto" }, { "SourceText", text },
                 { "Target", "zh" }, { "Timestamp", ((long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds).ToString() }, { "Version", "2018-03-21" }
             };
             string signed = "GET" + uri.Host + uri.AbsolutePath + "?" + string.Join("&", parameters.Select(p => p.Key + "=" + p.Value));
-            using (HMACSHA1 hmac = new HMACSHA1(Encoding.UTF8.GetBytes(设置("TengXunSecretKey"))))
+            using (HMACSHA1 hmac = new HMACSHA1(Encoding.UTF8.GetBytes(设置["TengXunSecretKey"])))
             {
                 parameters.Add("Signature", Convert.ToBase64String(hmac.ComputeHash(Encoding.UTF8.GetBytes(signed))));
             }
@@ -118,14 +117,14 @@ namespace pdf
         private string getYouDao(string text)
         {
             NameValueCollection data = new NameValueCollection { { "doctype", "json" }, { "type", ClassMain.isjiekounum == 8 ? "ZH_CN2EN" : "EN2ZH_CN" }, { "i", text } };
-            JObject jo = JObject.Parse(请求(设置("YouDaoUrl"), data));
+            JObject jo = JObject.Parse(请求(设置["YouDaoUrl"], data));
             return string.Join("\n", jo["translateResult"].Select(line => string.Concat(line.Select(t => (string)t["tgt"]))));
         }
 
         // The word lookup: the page shows the word and its meanings.
         private string getBaiDudanci(string text)
         {
-            JToken word = JObject.Parse(请求(设置("BaiDuSugUrl"), new NameValueCollection { { "kw", text } }))["data"][0];
+            JToken word = JObject.Parse(请求(设置["BaiDuSugUrl"], new NameValueCollection { { "kw", text } }))["data"][0];
             return "<p>" + HttpUtility.HtmlEncode((string)word["k"]) + "</p><p>" + HttpUtility.HtmlEncode((string)word["v"]) + "</p>";
         }
     }
