@@ -85,7 +85,7 @@ namespace AxiStylePDF
     public delegate void _ISPApplicationEvents_OnViewLButtonUpEventHandler(object sender, _ISPApplicationEvents_OnViewLButtonUpEvent e);
     public delegate void _ISPApplicationEvents_OnDocumentChangedEventHandler(object sender, _ISPApplicationEvents_OnDocumentChangedEvent e);
 
-    public class AxSPApplication : Control
+    public class AxSPApplication : UserControl
     {
         private readonly TextBox page = new TextBox { Multiline = true, ScrollBars = ScrollBars.Both, Dock = DockStyle.Fill };
         private readonly ISPApplication application = new ISPApplication();
