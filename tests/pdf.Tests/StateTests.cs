@@ -4,20 +4,16 @@ using Xunit;
 namespace pdf.Tests
 {
     // Each handler moves ClassMain.isjiekounum by the points balance and rewrites the menu labels.
+    // (JobTests takes the selection through each state that 500 points keep.)
     public class StateTests
     {
         [Theory]
         [InlineData(3, 50, 1, "百度AI翻译ToolStripMenuItem", "翻译-百度AI")]
         [InlineData(3, 150, 2, "谷歌智能云翻译ToolStripMenuItem", "翻译-谷歌智能云普通")]
-        [InlineData(3, 500, 3, "谷歌智能云翻译ToolStripMenuItem", "翻译-谷歌智能云")]
         [InlineData(2, 50, 1, "百度AI翻译ToolStripMenuItem", "翻译-百度AI")]
-        [InlineData(2, 500, 2, "谷歌智能云翻译ToolStripMenuItem", "翻译-谷歌智能云普通")]
-        [InlineData(1, 500, 1, "百度AI翻译ToolStripMenuItem", "翻译-百度AI")]
         [InlineData(6, 50, 4, "toolStripMenuItem4", "翻译-生物医学AII")]
         [InlineData(6, 150, 5, "toolStripMenuItem5", "翻译-智云生物医学テ")]
-        [InlineData(6, 500, 6, "toolStripMenuItem4", "翻译-生物医学AI")]
         [InlineData(5, 50, 4, "toolStripMenuItem4", "翻译-生物医学AII")]
-        [InlineData(5, 500, 5, "toolStripMenuItem5", "翻译-智云生物医学テ")]
         [InlineData(7, 50, 1, "百度AI翻译ToolStripMenuItem", "翻译-百度AI")]
         [InlineData(7, 150, 2, "谷歌智能云翻译ToolStripMenuItem", "翻译-谷歌智能云普通")]
         [InlineData(7, 500, 7, "有道翻译英译中ToolStripMenuItem", "翻译-有道智云英译中SVIP")]
