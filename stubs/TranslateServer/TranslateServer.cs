@@ -40,7 +40,7 @@ namespace TranslateServer
             Thread.Sleep(Timeout.Infinite);
         }
 
-        public static HttpListener Start()
+        public static void Start()
         {
             BaiDuKey = ConfigurationManager.AppSettings["BaiDuKey"];
             TengXunSecretKey = ConfigurationManager.AppSettings["TengXunSecretKey"];
@@ -69,7 +69,6 @@ namespace TranslateServer
                     }
                 }
             }) { IsBackground = true }.Start();
-            return listener;
         }
 
         private static void Answer(HttpListenerContext context)
