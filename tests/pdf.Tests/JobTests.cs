@@ -1,5 +1,8 @@
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using iStylePDF;
 using Xunit;
@@ -39,6 +42,38 @@ namespace pdf.Tests
                 h.Viewer.SelectText(0, page.Length);
                 Harness.WaitFor(path + " " + sent);
                 Assert.Equal(state, ClassMain.isjiekounum);
+            }
+        }
+
+        // The translation thread hands the page to the window's thread.
+        [Fact]
+        public void TheTranslationIsShownOnTheWindowsThread()
+        {
+            using (Harness h = new Harness(1, 500))
+            {
+                PageProbe page = new PageProbe();
+                typeof(Form1).GetField("webBrowser1", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(h.Form, page);
+                h.Form.Show();
+                h.Viewer.Open("hello", new Dictionary<string, string>());
+                h.Viewer.SelectText(0, 5);
+                Stopwatch watch = Stopwatch.StartNew();
+                while (page.RefreshedOn == null && watch.ElapsedMilliseconds < 10000)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(20);
+                }
+                Assert.Same(Thread.CurrentThread, page.RefreshedOn);
+            }
+        }
+
+        private class PageProbe : WebBrowser
+        {
+            public volatile Thread RefreshedOn;
+
+            public override void Refresh()
+            {
+                RefreshedOn = Thread.CurrentThread;
+                base.Refresh();
             }
         }
 
