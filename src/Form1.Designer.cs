@@ -44,8 +44,8 @@ namespace pdf
             this.axSPApplication1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.axSPApplication1.Name = "axSPApplication1";
             this.axSPApplication1.OnFieldLButtonDown += new AxiStylePDF._ISPApplicationEvents_OnFieldLButtonDownEventHandler(this.axSPApplication1_OnFieldLButtonDown);
-            this.axSPApplication1.OnViewLButtonUp += new AxiStylePDF._ISPApplicationEvents_OnViewLButtonUpEventHandler(this.aspx_OnViewLButtonUp);
-            this.axSPApplication1.OnDocumentChanged += new AxiStylePDF._ISPApplicationEvents_OnDocumentChangedEventHandler(this.aspx_OnDocumentChanged);
+            this.axSPApplication1.OnViewLButtonUp += new AxiStylePDF._ISPApplicationEvents_OnViewLButtonUpEventHandler(this.axSPApplication1_OnViewLButtonUp);
+            this.axSPApplication1.OnDocumentChanged += new AxiStylePDF._ISPApplicationEvents_OnDocumentChangedEventHandler(this.axSPApplication1_OnDocumentChanged);
             // 
             // webBrowser1
             // 

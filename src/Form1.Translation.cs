@@ -17,7 +17,7 @@ namespace pdf
     {
         //选择文本时触发
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void aspx_OnViewLButtonUp(object sender, _ISPApplicationEvents_OnViewLButtonUpEvent e)
+        private void axSPApplication1_OnViewLButtonUp(object sender, _ISPApplicationEvents_OnViewLButtonUpEvent e)
         {
             // An unlicensed build stops here with a notice, before reading the selection or
             // checking the login, so it never contacts a translation service.
@@ -388,7 +388,7 @@ namespace pdf
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void aspx_OnDocumentChanged(object sender, _ISPApplicationEvents_OnDocumentChangedEvent e)
+        private void axSPApplication1_OnDocumentChanged(object sender, _ISPApplicationEvents_OnDocumentChangedEvent e)
         {
             // Each time the document changes, the viewer's tool at index 2 is selected again.
             // Exceptions are only logged.
