@@ -321,7 +321,7 @@ namespace pdf
                 string html = "";
                 // For tiers 4, 5, 6 and 8, all line breaks are removed and a single "\n" is
                 // appended. This forces these tiers down the sentence path below, even for a
-                // one-word selection, because the appended "\n" is trimmed away again at 314.
+                // one-word selection, because the appended "\n" is trimmed away again below.
                 if (ClassMain.isjiekounum == 4|| ClassMain.isjiekounum == 5|| ClassMain.isjiekounum == 6 || ClassMain.isjiekounum == 8)
                 {
                     yuanwen = yuanwen.Replace("\n", "") + "\n";
@@ -356,8 +356,7 @@ namespace pdf
                         // getShengWu.
                         if (是否使用腾讯翻译)
                         {
-                            string zhiyu = gettengxun(yuanwen);
-                            yuan = zhiyu;
+                            yuan = gettengxun(yuanwen);
                         }
                         else
                         {
@@ -404,12 +403,12 @@ namespace pdf
         
 
 
-    /// <summary>
-    /// Each help item opens the same online guide in the default handler. The second argument
-    /// differs per item.
-    /// </summary>
-    private void toolStripMenuItem1_Click(object sender, EventArgs e)
-    {
+        /// <summary>
+        /// Each help item opens the same online guide in the default handler. The second argument
+        /// differs per item.
+        /// </summary>
+        private void toolStripMenuItem1_Click(object sender, EventArgs e)
+        {
             Process.Start("https://www.yuque.com/docs/share/00000000-0000-0000-0000-000000000000?#", "百度AI");
         }
 
