@@ -18,12 +18,12 @@ namespace pdf
 			// contrealprtemppdd empties that same field.
 			if (e.field.Name == "BTTran")
 			{
-				string contlo = "";
+				string fieldText = "";
 				iStylePDF.ISPDocument doc = axSPApplication1.Documents.ActiveDocument;
 				iStylePDF.ISPFields fds = doc.Fields;
 				int num = fds.Count;
 				// This is a linear scan by name. The first field named contrealallpdd wins. If no
-				// such field exists, contlo stays "" and the handler returns at the empty-text
+				// such field exists, fieldText stays "" and the handler returns at the empty-text
 				// check.
 				for (int i = 0; i < num; i++)
 				{
@@ -31,7 +31,7 @@ namespace pdf
 					{
 						// A null field value is treated as "", so the string operations below
 						// never see null.
-						contlo = fds[i].Value == null ? "" : fds[i].Value;
+						fieldText = fds[i].Value == null ? "" : fds[i].Value;
 						break;
 					}
 				}
@@ -47,7 +47,7 @@ namespace pdf
 					// CRLF pairs are removed outright, and lone LF characters become spaces,
 					// before trimming. For example, "a\r\nb\nc " becomes "ab c". The CRLF pass
 					// must run first, or each pair would leave a stray CR.
-					string str1 = contlo.Replace("\r\n", "");
+					string str1 = fieldText.Replace("\r\n", "");
 					str1 = str1.Replace("\n", " ").Trim();
 					// Text that is only whitespace or line breaks is dropped silently, with no
 					// message and no login call.
