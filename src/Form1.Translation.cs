@@ -370,7 +370,7 @@ namespace pdf
                     // The page shows the translation first and the original text below it, both
                     // centred. Both strings are HTML-encoded, so markup in the PDF text appears as
                     // literal characters, and each line break in them gets a <br>.
-                    html = "<p align=\"center\">" + HttpUtility.HtmlEncode(yuan).Replace("\r", "\r<br>").Replace("\n", "\n<br>") + "</p>" + "</div><div><p align=\"center\">" + HttpUtility.HtmlEncode(yuanwen).Replace("\r", "\r<br>").Replace("\n", "\n<br>") + "</p>" + "</div>";
+                    html = "<p align=\"center\">" + HttpUtility.HtmlEncode(yuan).Replace("\r", "\r<br>").Replace("\n", "\n<br>") + "</p></div><div><p align=\"center\">" + HttpUtility.HtmlEncode(yuanwen).Replace("\r", "\r<br>").Replace("\n", "\n<br>") + "</p></div>";
                 }
                 // Setting DocumentText replaces the entire previous page, so only the latest
                 // selection is shown. The page belongs to the window's thread, so it is set there.
